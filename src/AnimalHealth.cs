@@ -75,9 +75,9 @@ public class AnimalHealth : MonoBehaviour {
             Head.GetComponent<BoxCollider>().enabled = false;
             gameObject.GetComponent<Animator>().SetBool("Death", true);
             AnimalCollider.GetComponent<BoxCollider>().enabled = false;
-            if (AnimalCollider.GetComponent<AnimalDetection>() != null)
+            if (AnimalCollider.GetComponent<FishDetection>() != null)
             {
-                AnimalCollider.GetComponent<AnimalDetection>().NotDead = false;
+                AnimalCollider.GetComponent<FishDetection>().NotDead = false;
             }
         }
     }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using UnityStandardAssets.Cameras;
 
 	/// <summary>
 	/// Projectile that lives at most 3 seconds. A hit on an "En" object hides it, sticks a copy of
@@ -41,12 +40,12 @@ using UnityStandardAssets.Cameras;
                 // EnemyDamage(0.33f) runs first and then the alert.
                 if (PF.Detection)
                 {
-                    other.gameObject.GetComponentInChildren<AnimalDetection>().CaughtPlayer();
+                    other.gameObject.GetComponentInChildren<FishDetection>().CaughtPlayer();
                 }
                 else
                 {   
                     other.gameObject.GetComponent<AnimalHealth>().EnemyDamage(0.33f);                    
-                    other.gameObject.GetComponentInChildren<AnimalDetection>().CaughtPlayer();
+                    other.gameObject.GetComponentInChildren<FishDetection>().CaughtPlayer();
                 }
                 if (other.gameObject.transform.FindChild("WhiteSplash").GetComponent<ParticleSystem>() != null)
                 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using UnityStandardAssets.Cameras;
 using Invector.CharacterController;
 
 public class playerhealth : MonoBehaviour {
