@@ -15,9 +15,11 @@ namespace UnityEngine
         internal static List<Object> doomed = new List<Object>();
 
         // Plays frames of 0.02 s for that long: Start, FixedUpdate (while time runs), Update,
-        // coroutines, then the end of the frame (destroys, a pending scene load).
+        // coroutines, then the end of the frame (destroys, a pending scene load). What the host
+        // did since the last frame counts as done in that frame, so its end-of-frame work comes first.
         public static void Run(float seconds)
         {
+            EndOfFrame();
             for (int frame = (int)Math.Ceiling(seconds / FrameTime - 0.001); frame > 0; frame--)
             {
                 Time.deltaTime = FrameTime * Time.timeScale;
@@ -45,13 +47,18 @@ namespace UnityEngine
                 {
                     if (coroutines.Contains(c) && Time.now >= c.wakeAt - 0.0001) Step(c);
                 }
-                foreach (Object o in doomed.ToArray())
-                {
-                    DestroyNow(o);
-                }
-                doomed.Clear();
-                SceneManagement.SceneManager.Switch();
+                EndOfFrame();
             }
+        }
+
+        static void EndOfFrame()
+        {
+            foreach (Object o in doomed.ToArray())
+            {
+                DestroyNow(o);
+            }
+            doomed.Clear();
+            SceneManagement.SceneManager.Switch();
         }
 
         static List<MonoBehaviour> Scripts()
