@@ -36,6 +36,19 @@ public abstract class SceneTest
         return g;
     }
 
+    // Counts the times an event fires.
+    protected static System.Func<int> Counter(UnityEngine.Events.UnityEvent e)
+    {
+        int fired = 0;
+        e.AddListener(() => fired++);
+        return () => fired;
+    }
+
+    protected static string LastAd()
+    {
+        return ConsoliAds.Instance.Asked[ConsoliAds.Instance.Asked.Count - 1];
+    }
+
     // The level's GameManager with its counter texts, and the UIController it finds by name.
     protected static GameManager Level(out UIController ui)
     {
