@@ -46,9 +46,8 @@ public class AnimalHealth : MonoBehaviour {
     {
         hp -= hamount;
         Debug.Log(hp);
-        // The death branch runs only when hp lands exactly on 0; from 100, two arrows of 50 reach
-        // it.
-        if (hp == 0)
+        // The death branch runs once hp reaches 0 or below, so mixed hits (0.25, 0.33, 50) still kill.
+        if (hp <= 0)
         {
             gameObject.GetComponentInChildren<AudioSource>().enabled = false;
             // Kill events fire at most once per animal, even if damage is applied again at 0.
@@ -93,7 +92,7 @@ public class AnimalHealth : MonoBehaviour {
             EnemyDamage(50);
             // The hit animation and timed blood removal happen only when the animal survives the
             // arrow.
-            if (hp != 0)
+            if (hp > 0)
             {
                 gameObject.GetComponent<Animator>().SetTrigger("HitToBody");
                 StartCoroutine(BloodWait(bult));

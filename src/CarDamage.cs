@@ -31,10 +31,10 @@ public class CarDamage : MonoBehaviour
     public IEnumerator EnemyDamage(float hamount)
     {
         EnemyHealthIm.GetComponent<Image>().fillAmount -= hamount;
-        // A later hit on an already empty bar also reads 0, so the kill steps and events can run
-        // again for the same car.
-        if (EnemyHealthIm.GetComponent<Image>().fillAmount == 0)
+        // A later hit on an already empty bar also reads 0; InvokeBool lets the kill steps run once.
+        if (EnemyHealthIm.GetComponent<Image>().fillAmount == 0 && InvokeBool)
         {
+            InvokeBool = false;
             EnemyHealthIm.GetComponent<Image>().enabled = false;//healthbar will disappear
             // Adding a Rigidbody lets the wreck fall under physics; mass 500 keeps it heavy when
             // hit.

@@ -24,12 +24,12 @@ public class playerhealth : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Adds amount to hp and mirrors it on the Health slider. Death is tested on the slider value,
+    /// Takes amount from hp and mirrors it on the Health slider. Death is tested on the slider value,
     /// which the Slider clamps to its min and max.
     /// </summary>
     public IEnumerator Damage(int amount)
     {
-        hp = hp + amount;
+        hp = hp - amount;
         Health.GetComponent<Slider>().value = hp;
 
         if (hud != null)
@@ -46,7 +46,7 @@ public class playerhealth : MonoBehaviour {
             {
                 g.GetComponent<Animator>().SetBool("Idle", true);
             }
-            PlayerDied = false;
+            PlayerDied = true;
             yield return new WaitForSeconds(1.0f);
             gm.PlayerDied();
 
