@@ -14,13 +14,6 @@ public class HuntingTests : SceneTest
         gm.LevelEnemies = 1;
     }
 
-    static Collider Body(string name, string tag)
-    {
-        Collider body = Make<BoxCollider>(name);
-        body.tag = tag;
-        return body;
-    }
-
     // An "En" animal with its head, detection collider, sound, leg collider and bones.
     static AnimalHealth Animal()
     {

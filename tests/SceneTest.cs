@@ -29,6 +29,14 @@ public abstract class SceneTest
         return g.AddComponent<T>();
     }
 
+    // A collider that the host delivers in trigger messages.
+    protected static Collider Body(string name, string tag)
+    {
+        Collider body = Make<BoxCollider>(name);
+        body.tag = tag;
+        return body;
+    }
+
     protected static GameObject Child(Component parent, string name)
     {
         GameObject g = new GameObject(name);
