@@ -121,8 +121,7 @@ namespace UnityEngine
                 }
                 if (on)
                 {
-                    m.Awaken();
-                    if (m.enabled) m.Call("OnEnable");
+                    m.Live();
                 }
                 else
                 {
@@ -151,8 +150,7 @@ namespace UnityEngine
             MonoBehaviour m = component as MonoBehaviour;
             if ((object)m != null && activeInHierarchy)
             {
-                m.Awaken();
-                if (m.enabled) m.Call("OnEnable");
+                m.Live();
             }
         }
 
@@ -327,13 +325,15 @@ namespace UnityEngine
             return copy;
         }
 
-        internal void Awaken()
+        // Its object became active: Awake once, then OnEnable when enabled.
+        internal void Live()
         {
             if (!awake)
             {
                 awake = true;
                 Call("Awake");
             }
+            if (enabled) Call("OnEnable");
         }
 
         // Calls a script's message by name, as the engine does; an exception is logged, not thrown.
