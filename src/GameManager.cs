@@ -51,6 +51,7 @@ public class GameManager : MonoBehaviour
     #endregion
     public int GameOverTotal;//total number
     public int GameOverScore;//counter current
+    bool LevelFinished;//level done runs once
     void Start()
     {
         // Shows the starting counts, e.g. "0/3", before any increment.
@@ -179,11 +180,16 @@ public class GameManager : MonoBehaviour
     }
     #endregion
     /// <summary>
-    /// Several increments can each start this, and each run shows the win tween, ad and unlock
-    /// again.
+    /// Several increments can each start this; only the first run shows the win tween, ad and
+    /// unlock.
     /// </summary>
     IEnumerator LEVELDONE()
     {
+        if (LevelFinished)
+        {
+            yield break;
+        }
+        LevelFinished = true;
         yield return new WaitForSeconds(3);
         UI.Winner.GetComponent<EasyTween>().OpenCloseObjectAnimation();//opens congratulation where player completed
         UI.Level_Success.Invoke();//28

@@ -59,9 +59,9 @@ using System.Collections.Generic;
                 {
                     m.enabled = false;
                 }
-                // Spawned at fixed world coordinates. Setting transform.parent keeps that world
-                // position while the copy follows the hips bone afterwards.
-                Vector3 rot = new Vector3(-17.987f, 11.353f, -0.194f);
+                // Spawned at the hips bone. Setting transform.parent keeps that world position
+                // while the copy follows the hips bone afterwards.
+                Vector3 rot = other.gameObject.transform.FindChild("mixamorig:Hips").position;
                 bult = Instantiate(Cube, rot, Quaternion.Euler(new Vector3(0, -55, 0)));
                 bult.SetActive(true);
                 bult.transform.parent = other.gameObject.transform.FindChild("mixamorig:Hips").transform;

@@ -16,7 +16,9 @@ public class GameManagerTests : SceneTest
         Engine.Run(Engine.FrameTime);
 
         gm.EnemyIncrement();
-        Engine.Run(2.9f);
+        Engine.Run(1);
+        gm.EnemyIncrement();// one more enemy after the goals were met
+        Engine.Run(1.9f);
         Assert.False(ui.Winner.activeSelf);
         Engine.Run(0.1f);
         Assert.True(ui.Winner.GetComponent<EasyTween>().IsOpen);
@@ -25,6 +27,8 @@ public class GameManagerTests : SceneTest
         Assert.Equal("ShowInterstitial 4", LastAd());
         Engine.Run(2);
         Assert.Equal(0, Time.timeScale);
+        Assert.True(ui.Winner.GetComponent<EasyTween>().IsOpen);
+        Assert.Equal(1, success());
     }
 
     [Fact]

@@ -119,7 +119,7 @@ public class HuntingTests : SceneTest
         Assert.False(bullet.GetComponentInChildren<MeshRenderer>().enabled);
         Transform cube = animal.transform.FindChild("mixamorig:Hips").FindChild("Cube(Clone)");
         Assert.True(cube.gameObject.activeSelf);
-        Assert.Equal(-17.987f, cube.position.x, 3);
+        Assert.Equal(animal.transform.position, cube.position);
         Engine.Run(0.5f);
         Assert.True(bullet == null);
 
