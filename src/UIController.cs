@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 
 /// <summary>
@@ -11,37 +12,37 @@ using UnityEngine.SceneManagement;
 public class UIController : MonoBehaviour
 {
     [System.Serializable]
-    public class TriggerEvents : UnityEngine.Events.UnityEvent { }
-    [HeaderAttribute("************Trigger Events**********")]
-    public UIController.TriggerEvents Next_Mission;
-    public UIController.TriggerEvents ObjectiveComplete_Trigger;
-    public UIController.TriggerEvents NotNow_Trigger;
-    public UIController.TriggerEvents Paper_Trigger;
-    public UIController.TriggerEvents Start_mission;
-    public UIController.TriggerEvents GameOverMenu;
-    public UIController.TriggerEvents Trigger_Events;
-    public UIController.TriggerEvents PausePlayer_Events;
-    public UIController.TriggerEvents ResumePlayer_Events;
+    public class TriggerEvents : UnityEvent { }
+    [Header("************Trigger Events**********")]
+    public TriggerEvents Next_Mission;
+    public TriggerEvents ObjectiveComplete_Trigger;
+    public TriggerEvents NotNow_Trigger;
+    public TriggerEvents Paper_Trigger;
+    public TriggerEvents Start_mission;
+    public TriggerEvents GameOverMenu;
+    public TriggerEvents Trigger_Events;
+    public TriggerEvents PausePlayer_Events;
+    public TriggerEvents ResumePlayer_Events;
     public TriggerEvents Level_Success;
 
-    public UnityEngine.GameObject MainMenu;
-    public UnityEngine.GameObject Loading;
-    public UnityEngine.GameObject LevelSelection;
-    public UnityEngine.GameObject Winner;
-    public UnityEngine.GameObject Objective;
-    public UnityEngine.GameObject GameOver;
-    public UnityEngine.GameObject LevelSelectionAnimate;
+    public GameObject MainMenu;
+    public GameObject Loading;
+    public GameObject LevelSelection;
+    public GameObject Winner;
+    public GameObject Objective;
+    public GameObject GameOver;
+    public GameObject LevelSelectionAnimate;
     public bool UIOption = true;    //Enable the UI,or disable it
     public bool GetPlayerTutorial = true;
     public GameObject Timer;
     public PlayerWeapons Wp;
     public GameObject PlayerTutorial;
-    public UnityEngine.GameObject PlayerUI;
-    public UnityEngine.GameObject TextEditorPlayer;
+    public GameObject PlayerUI;
+    public GameObject TextEditorPlayer;
     public string[] ConversationPlayer;
     public Text DescriptionText;
     public string[] LevelDescription;
-    public UnityEngine.UI.Button Selection;
+    public Button Selection;
     /// <summary>
     /// Static so it outlives the LoadScene in Continue. FixedUpdate in the main menu reads it and
     /// opens level selection instead of the main menu.
@@ -49,15 +50,15 @@ public class UIController : MonoBehaviour
     static public bool BackFromGame = false;
     public GameObject[] GamePlayBtn;
     public EasyTween LoadingImage;
-    public UnityEngine.GameObject SummaryPointsBar;
+    public GameObject SummaryPointsBar;
     /// <summary>
     /// Current tutorial step, shared through the static. It is reset to 0 when a level's UI starts
     /// and again when the tutorial begins.
     /// </summary>
     static int count=0;
-    public UnityEngine.GameObject Pause;
+    public GameObject Pause;
     public GameObject MiniMap;
-    public UnityEngine.UI.Button OkayButton;
+    public Button OkayButton;
     public Button AxeBtn;
     public Button BowBtn;
     public Button SwitchBtn;
@@ -235,8 +236,8 @@ public class UIController : MonoBehaviour
     {
         Trigger_Events.Invoke();
     }
-    public UIController.TriggerEvents CodeCorrect;
-    public UIController.TriggerEvents CodeWrong;
+    public TriggerEvents CodeCorrect;
+    public TriggerEvents CodeWrong;
     public void Retry()
     {
         // Time is restored so RetryWait's scaled one-second delay can elapse before the current
