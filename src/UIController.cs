@@ -268,7 +268,6 @@ public class UIController : MonoBehaviour
     public void PlayLevelSelected()
     {
         ConsoliAds.Instance.HideBanner();
-        int level = PlayerPrefs.GetInt("Level");
         ConsoliAds.Instance.ShowInterstitial(2);
         LevelSelectionAnimate.GetComponent<EasyTween>().OpenCloseObjectAnimation();
         StartCoroutine(Loader());
@@ -306,8 +305,6 @@ public class UIController : MonoBehaviour
             Selection.interactable = false;
         }
         PlayerPrefs.SetInt("VideosWatched", 2);
-
-        int rateUs = PlayerPrefs.GetInt("RateUs", 0);
 
         // When LoadingImage is assigned, the level UI setup waits 3 seconds, otherwise it runs at
         // once. Both paths reset count and timeScale before showing Objective.
