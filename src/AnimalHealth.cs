@@ -23,7 +23,7 @@ public class AnimalHealth : MonoBehaviour {
     private int maxvalue = 100;
     public GameObject PlayerFighting;
     public GameObject Head;
-    private GameObject bult;
+    private GameObject blood;
     private Animator anim;
     public GameObject AnimalCollider;
     public GameManager Gm;
@@ -87,7 +87,7 @@ public class AnimalHealth : MonoBehaviour {
         if (other.gameObject.name == "Arrow(Clone)")
         {
             gameObject.GetComponentInChildren<AudioSource>().enabled = true;
-            bult = Instantiate(BloodPNG, gameObject.transform.position, Quaternion.identity);
+            blood = Instantiate(BloodPNG, gameObject.transform.position, Quaternion.identity);
             Caught_Trigger.Invoke();
             EnemyDamage(50);
             // The hit animation and timed blood removal happen only when the animal survives the
@@ -95,7 +95,7 @@ public class AnimalHealth : MonoBehaviour {
             if (hp > 0)
             {
                 gameObject.GetComponent<Animator>().SetTrigger("HitToBody");
-                StartCoroutine(BloodWait(bult));
+                StartCoroutine(BloodWait(blood));
             }
         }
         if (other.gameObject.tag == "Car")

@@ -61,8 +61,8 @@ using System.Collections.Generic;
                 }
                 // Spawned at the hips bone. Setting transform.parent keeps that world position
                 // while the copy follows the hips bone afterwards.
-                Vector3 rot = other.gameObject.transform.FindChild("mixamorig:Hips").position;
-                bult = Instantiate(Cube, rot, Quaternion.Euler(new Vector3(0, -55, 0)));
+                Vector3 hipsPos = other.gameObject.transform.FindChild("mixamorig:Hips").position;
+                bult = Instantiate(Cube, hipsPos, Quaternion.Euler(new Vector3(0, -55, 0)));
                 bult.SetActive(true);
                 bult.transform.parent = other.gameObject.transform.FindChild("mixamorig:Hips").transform;
                 StartCoroutine(BloodSplash());
