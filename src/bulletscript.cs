@@ -61,10 +61,10 @@ using System.Collections.Generic;
                 }
                 // Spawned at the hips bone. Setting transform.parent keeps that world position
                 // while the copy follows the hips bone afterwards.
-                Vector3 hipsPos = other.gameObject.transform.FindChild("mixamorig:Hips").position;
-                bult = Instantiate(Cube, hipsPos, Quaternion.Euler(new Vector3(0, -55, 0)));
+                Transform hips = other.gameObject.transform.FindChild("mixamorig:Hips");
+                bult = Instantiate(Cube, hips.position, Quaternion.Euler(new Vector3(0, -55, 0)));
                 bult.SetActive(true);
-                bult.transform.parent = other.gameObject.transform.FindChild("mixamorig:Hips").transform;
+                bult.transform.parent = hips;
                 StartCoroutine(BloodSplash());
 
             }
